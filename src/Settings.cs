@@ -8,21 +8,30 @@ namespace Wellalor
 
         public static Settings Default
         {
-            get { return defaultInstance; }
+            get
+            {
+                return defaultInstance;
+            }
         }
 
         [ApplicationScopedSetting]
         [DefaultSettingValue("jpk")]
         public string Jpk
         {
-            get { return (string)this["Jpk"]; }
+            get
+            {
+                return (string)this["Jpk"];
+            }
         }
 
         [ApplicationScopedSetting]
         [DefaultSettingValue("xsd")]
         public string Xsd
         {
-            get { return (string)this["Xsd"]; }
+            get
+            {
+                return (string)this["Xsd"];
+            }
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.IO;
-using Wellalor;
 using Xunit;
 
 namespace Wellalor.Tests
