@@ -47,11 +47,14 @@ namespace Wellalor
                 schemas.Add(null, XmlReader.Create(new StringReader(d.ToString())));
 
                 bool error = false;
-                // The handler runs once per validation issue, and each call overwrites the same
-                // file, so only the last message remains.
+                // The handler runs once per validation issue: the first call replaces the file
+                // from an earlier run, and each later call adds its message on a new line.
                 doc.Validate(schemas, (o, e) =>
                 {
-                    File.WriteAllText(jpkDir + "\\" + Path.ChangeExtension(fileName, ".bladXSD"), e.Message);
+                    if (error)
+                        File.AppendAllText(jpkDir + "\\" + Path.ChangeExtension(fileName, ".bladXSD"), Environment.NewLine + e.Message);
+                    else
+                        File.WriteAllText(jpkDir + "\\" + Path.ChangeExtension(fileName, ".bladXSD"), e.Message);
                     error = true;
                     return;
                 });

@@ -38,8 +38,9 @@ namespace Wellalor.Tests
         [Fact]
         public void InvalidFileWritesValidatorMessage()
         {
-            Write("VAT_1.xml", "<VAT>abc</VAT>");
+            Write("VAT_1.xml", "<VAT Kod='1'>abc</VAT>");
             Assert.Null(Xsd.Waliduj("VAT_1.xml"));
+            Assert.Contains("Kod", Read("VAT_1.bladXSD"));
             Assert.Contains("abc", Read("VAT_1.bladXSD"));
             Assert.False(File.Exists(Path.Combine(dir, "VAT_1.OKxsd")));
         }
