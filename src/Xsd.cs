@@ -39,12 +39,12 @@ namespace Wellalor
                 // First throws InvalidOperationException when no schema path contains the prefix,
                 // which is reported below. The match is a plain substring test, and the first
                 // matching file in enumeration order wins.
-                var d = XDocument.Load(xsds.Where(item => item.Contains(prefix)).First());
+                var schemaDoc = XDocument.Load(xsds.Where(item => item.Contains(prefix)).First());
                 var doc = XDocument.Load(jpkDir + "\\" + fileName, LoadOptions.None);
 
                 XmlSchemaSet schemas = new XmlSchemaSet();
 
-                schemas.Add(null, XmlReader.Create(new StringReader(d.ToString())));
+                schemas.Add(null, XmlReader.Create(new StringReader(schemaDoc.ToString())));
 
                 bool error = false;
                 // The handler runs once per validation issue: the first call replaces the file
