@@ -28,7 +28,7 @@ namespace Wellalor
             }
 
             var xsds = Directory.EnumerateFiles(xsdDir, "*.xsd");
-            if ((!xsds.Any()))
+            if (!xsds.Any())
             {
                 return "Brak plików .xsd";
             }
