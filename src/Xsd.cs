@@ -56,7 +56,6 @@ namespace Wellalor
                     else
                         File.WriteAllText(jpkDir + "\\" + Path.ChangeExtension(fileName, ".bladXSD"), e.Message);
                     error = true;
-                    return;
                 });
 
 
